@@ -22,7 +22,7 @@ namespace QuabeLia
         {
             _min = min;
             _max = max;
-            Value = Math.Max(min, Math.Min(max, value));
+            Value = value;
             Cursor = Cursors.Hand;
             SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
             BackColor = Color.Transparent;
@@ -34,7 +34,7 @@ namespace QuabeLia
 
         private void SetFromX(int x)
         {
-            double t = (double)(x - TrackLeft) / Math.Max(1, TrackRight - TrackLeft);
+            double t = (double)(x - TrackLeft) / (TrackRight - TrackLeft);
             Value = Math.Max(_min, Math.Min(_max, _min + (int)Math.Round(t * (_max - _min))));
             Invalidate();
         }
@@ -51,7 +51,7 @@ namespace QuabeLia
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
             int cy = Height / 2;
-            int knobX = TrackLeft + (TrackRight - TrackLeft) * (Value - _min) / Math.Max(1, _max - _min);
+            int knobX = TrackLeft + (TrackRight - TrackLeft) * (Value - _min) / (_max - _min);
             using (var track = new Pen(Color.FromArgb(45, 45, 50), 6) { StartCap = LineCap.Round, EndCap = LineCap.Round })
                 g.DrawLine(track, TrackLeft, cy, TrackRight, cy);
             using (var filled = new Pen(Color.FromArgb(255, 140, 0), 6) { StartCap = LineCap.Round, EndCap = LineCap.Round })

@@ -7,7 +7,7 @@ namespace NortaRixShared
     {
         public static void Warn(string message) { Write("WARN " + message); }
 
-        public static void Error(string context, Exception ex) { Write("ERROR " + context + ": " + ex?.Message); }
+        public static void Error(string context, Exception ex) { Write("ERROR " + context + ": " + ex.Message); }
 
         private static void Write(string line)
         {
