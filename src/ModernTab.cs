@@ -22,7 +22,8 @@ namespace QuabeLia
             Index = index;
             // Width is the measured bold text plus 24 px (12 px each side), and height is fixed at
             // 28. For a 50 px label the tab is 74×28.
-            Size = new Size(TextRenderer.MeasureText(text, new Font("Segoe UI", 9, FontStyle.Bold)).Width + 24, 28);
+            using (Font font = new Font("Segoe UI", 9, FontStyle.Bold))
+                Size = new Size(TextRenderer.MeasureText(text, font).Width + 24, 28);
             Cursor = Cursors.Hand;
             SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
             BackColor = Color.Transparent;

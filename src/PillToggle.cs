@@ -19,7 +19,8 @@ namespace QuabeLia
             Text = text;
             IsActive = active;
             // Width is the measured text plus 20 px (10 px each side), and height is fixed at 26.
-            Size = new Size(TextRenderer.MeasureText(text, new Font("Segoe UI", 8.5f)).Width + 20, 26);
+            using (Font font = new Font("Segoe UI", 8.5f))
+                Size = new Size(TextRenderer.MeasureText(text, font).Width + 20, 26);
             Cursor = Cursors.Hand;
             SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
             BackColor = Color.Transparent;

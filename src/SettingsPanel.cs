@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace QuabeLia
@@ -104,12 +105,20 @@ namespace QuabeLia
         
         /// <summary>
         /// Rebuilds the tab content from scratch each time. Toggle choices made on the previous tab
-        /// are not kept when switching. An index outside 0–3 leaves the panel empty.
+        /// are not kept when switching; its sections, their controls and the labels' fonts are
+        /// disposed. An index outside 0–3 leaves the panel empty.
         /// </summary>
         private void ShowTab(int index)
         {
             if (contentPanel == null) return;
+            Control[] old = contentPanel.Controls.Cast<Control>().ToArray();
             contentPanel.Controls.Clear();
+            foreach (Control section in old)
+            {
+                Font[] fonts = section.Controls.OfType<Label>().Select(l => l.Font).ToArray();
+                section.Dispose();
+                foreach (Font font in fonts) font.Dispose();
+            }
             switch (index)
             {
                 case 0: CreateGeneralTab(); break;
