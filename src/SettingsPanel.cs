@@ -162,14 +162,14 @@ namespace QuabeLia
             }
             
             // Audio section
-            ModernSection sec2 = new ModernSection("Audio", "Música y efectos.", 10, 145, 470, 100);
-            contentPanel.Controls.Add(sec2);
-            sec2.Controls.Add(new PillToggle("Música", true) { Location = new Point(25, 50) });
-            sec2.Controls.Add(new PillToggle("Sonido", true) { Location = new Point(110, 50) });
+            ModernSection audioSection = new ModernSection("Audio", "Música y efectos.", 10, 145, 470, 100);
+            contentPanel.Controls.Add(audioSection);
+            audioSection.Controls.Add(new PillToggle("Música", true) { Location = new Point(25, 50) });
+            audioSection.Controls.Add(new PillToggle("Sonido", true) { Location = new Point(110, 50) });
             
             // Idioma
-            ModernSection sec3 = new ModernSection("Idioma", "Selecciona tu idioma.", 495, 145, 470, 100);
-            contentPanel.Controls.Add(sec3);
+            ModernSection languageSection = new ModernSection("Idioma", "Selecciona tu idioma.", 495, 145, 470, 100);
+            contentPanel.Controls.Add(languageSection);
             string[] languages = { "ES", "EN", "PT" };
             int lx = 25;
             List<PillToggle> langPills = new List<PillToggle>();
@@ -178,15 +178,15 @@ namespace QuabeLia
                 PillToggle pill = new PillToggle(lang, lang == "ES") { Location = new Point(lx, 50) };
                 pill.Click += (s, e) => { foreach (var p in langPills) { p.IsActive = (p == pill); p.Invalidate(); } };
                 langPills.Add(pill);
-                sec3.Controls.Add(pill);
+                languageSection.Controls.Add(pill);
                 lx += pill.Width + 10;
             }
         }
         
         private void CreateGameTab()
         {
-            ModernSection sec1 = new ModernSection("Rendimiento", "Optimiza el rendimiento.", 10, 5, 470, 240);
-            contentPanel.Controls.Add(sec1);
+            ModernSection performanceSection = new ModernSection("Rendimiento", "Optimiza el rendimiento.", 10, 5, 470, 240);
+            contentPanel.Controls.Add(performanceSection);
             string[] toggles = { "No Ef. Estáticos", "No Ef. Dinámicos", "No Skills", "No Brillo", "No Alas", "No Sombras", "AntiLag Zen" };
             // Parallel to toggles. Both arrays must have the same length, or the loop throws
             // IndexOutOfRangeException.
@@ -194,55 +194,55 @@ namespace QuabeLia
             int yy = 50;
             for (int i = 0; i < toggles.Length; i++)
             {
-                sec1.Controls.Add(new ModernToggle(toggles[i], defaults[i]) { Location = new Point(25, yy) });
+                performanceSection.Controls.Add(new ModernToggle(toggles[i], defaults[i]) { Location = new Point(25, yy) });
                 yy += 28;
             }
             
-            ModernSection sec2 = new ModernSection("Visibilidad", "Controla elementos.", 495, 5, 470, 130);
-            contentPanel.Controls.Add(sec2);
-            string[] toggles2 = { "Ocultar Monsters", "Ocultar PJs", "Ocultar HP", "Ocultar Rank" };
+            ModernSection visibilitySection = new ModernSection("Visibilidad", "Controla elementos.", 495, 5, 470, 130);
+            contentPanel.Controls.Add(visibilitySection);
+            string[] visibilityToggles = { "Ocultar Monsters", "Ocultar PJs", "Ocultar HP", "Ocultar Rank" };
             yy = 50;
             // Only "Ocultar Rank" starts switched on.
-            foreach (string toggle in toggles2) { sec2.Controls.Add(new ModernToggle(toggle, toggle == "Ocultar Rank") { Location = new Point(25, yy) }); yy += 28; }
+            foreach (string toggle in visibilityToggles) { visibilitySection.Controls.Add(new ModernToggle(toggle, toggle == "Ocultar Rank") { Location = new Point(25, yy) }); yy += 28; }
             
-            ModernSection sec3 = new ModernSection("Información", "Datos en pantalla.", 495, 145, 470, 100);
-            contentPanel.Controls.Add(sec3);
-            sec3.Controls.Add(new PillToggle("Nombre Mob", true) { Location = new Point(25, 50) });
-            sec3.Controls.Add(new PillToggle("Nivel", true) { Location = new Point(135, 50) });
-            sec3.Controls.Add(new PillToggle("Guild", true) { Location = new Point(205, 50) });
-            sec3.Controls.Add(new PillToggle("Nombre PJ", true) { Location = new Point(275, 50) });
+            ModernSection infoSection = new ModernSection("Información", "Datos en pantalla.", 495, 145, 470, 100);
+            contentPanel.Controls.Add(infoSection);
+            infoSection.Controls.Add(new PillToggle("Nombre Mob", true) { Location = new Point(25, 50) });
+            infoSection.Controls.Add(new PillToggle("Nivel", true) { Location = new Point(135, 50) });
+            infoSection.Controls.Add(new PillToggle("Guild", true) { Location = new Point(205, 50) });
+            infoSection.Controls.Add(new PillToggle("Nombre PJ", true) { Location = new Point(275, 50) });
         }
         
         private void CreateAdvancedTab()
         {
-            ModernSection sec1 = new ModernSection("Gráficos", "Configuración visual.", 10, 5, 600, 200);
-            contentPanel.Controls.Add(sec1);
+            ModernSection graphicsSection = new ModernSection("Gráficos", "Configuración visual.", 10, 5, 600, 200);
+            contentPanel.Controls.Add(graphicsSection);
             string[] toggles = { "Niebla (Fog)", "MiniMapa", "Anisotropía", "Linear", "Efecto Tron", "Hora Server" };
             int xx = 25, yy = 50;
             foreach (string toggle in toggles)
             {
-                sec1.Controls.Add(new ModernToggle(toggle, true) { Location = new Point(xx, yy) });
+                graphicsSection.Controls.Add(new ModernToggle(toggle, true) { Location = new Point(xx, yy) });
                 yy += 28;
                 // The column wraps once y passes 160. Rows fall at 50, 78, 106 and 134, so the six
                 // toggles split 4 + 2, and the second column sits 220 px to the right.
                 if (yy > 160) { yy = 50; xx += 220; }
             }
             
-            ModernSection sec2 = new ModernSection("Cámara", "Ajusta el zoom de la cámara.", 625, 5, 340, 100);
-            contentPanel.Controls.Add(sec2);
+            ModernSection cameraSection = new ModernSection("Cámara", "Ajusta el zoom de la cámara.", 625, 5, 340, 100);
+            contentPanel.Controls.Add(cameraSection);
             ModernSlider slider = new ModernSlider(35, 10, 50) { Location = new Point(20, 55), Size = new Size(300, 30) };
-            sec2.Controls.Add(slider);
+            cameraSection.Controls.Add(slider);
         }
         
         private void CreateAboutTab()
         {
-            ModernSection sec1 = new ModernSection("NortaRix Dynamic Launcher", "Sistema multiclient para MU Online.", 10, 5, 955, 180);
-            contentPanel.Controls.Add(sec1);
-            sec1.Controls.Add(new Label { Text = "Versión: 1.0.0", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 55), AutoSize = true, BackColor = Color.Transparent });
-            sec1.Controls.Add(new Label { Text = "Desarrollado con NortaRixBuilder", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 80), AutoSize = true, BackColor = Color.Transparent });
-            sec1.Controls.Add(new Label { Text = "© 2025", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 105), AutoSize = true, BackColor = Color.Transparent });
-            sec1.Controls.Add(new GradientButton("Restaurar Defaults") { Location = new Point(25, 140), Size = new Size(150, 32) });
-            sec1.Controls.Add(new GradientButton("Abrir Config") { Location = new Point(190, 140), Size = new Size(120, 32) });
+            ModernSection aboutSection = new ModernSection("NortaRix Dynamic Launcher", "Sistema multiclient para MU Online.", 10, 5, 955, 180);
+            contentPanel.Controls.Add(aboutSection);
+            aboutSection.Controls.Add(new Label { Text = "Versión: 1.0.0", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 55), AutoSize = true, BackColor = Color.Transparent });
+            aboutSection.Controls.Add(new Label { Text = "Desarrollado con NortaRixBuilder", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 80), AutoSize = true, BackColor = Color.Transparent });
+            aboutSection.Controls.Add(new Label { Text = "© 2025", ForeColor = TextColor, Font = new Font("Segoe UI", 10), Location = new Point(25, 105), AutoSize = true, BackColor = Color.Transparent });
+            aboutSection.Controls.Add(new GradientButton("Restaurar Defaults") { Location = new Point(25, 140), Size = new Size(150, 32) });
+            aboutSection.Controls.Add(new GradientButton("Abrir Config") { Location = new Point(190, 140), Size = new Size(120, 32) });
         }
         
         private void InitBottomButtons()
